@@ -1,0 +1,39 @@
+using UnityEngine;
+
+[System.Serializable]
+public class tree : MonoBehaviour {
+	public bool Falling;
+	public CaveAtmosphere cave_script;
+	public int distance;
+	public tree() {
+	}
+	public virtual void OnCollisionStay(UnityEngine.Collision coll) {
+		if (coll.gameObject.tag == "stone")
+			UnityEngine.Object.Destroy(base.gameObject);
+	}
+	public virtual void OnTriggerStay(UnityEngine.Collider coll) {
+		if (coll.tag == "Hill") {
+			this.Falling = true;
+			// Each physics step the tree overlaps a Hill it is pushed 7 units further along z.
+			float z = base.transform.position.z + 7;
+			UnityEngine.Vector3 pos = base.transform.position;
+			float z0 = z;
+			pos.z = z0;
+			UnityEngine.Vector3 pos1 = pos;
+			base.transform.position = pos1;
+		}
+	}
+	public virtual void Start() {
+		this.distance = 0;
+		this.cave_script = ((CaveAtmosphere)UnityEngine.Object.FindObjectOfType(typeof(CaveAtmosphere)));
+		// The distance is taken only once on start, so the Update check uses the position from
+		// spawn time.
+		if (this.cave_script != null)
+			this.distance = ((int)(base.transform.position.z - this.cave_script.cave_body1.transform.position.z));
+	}
+	public virtual void Update() {
+		if (this.cave_script != null)
+			if (this.distance < 15)
+				UnityEngine.Object.Destroy(base.gameObject);
+	}
+}
