@@ -14,6 +14,7 @@ namespace UnityEngine
 		static readonly List<Routine> routines = new List<Routine>();
 		static readonly Dictionary<(Type, string), MethodInfo> messages = new Dictionary<(Type, string), MethodInfo>();
 
+		public static IReadOnlyList<GameObject> objects => scene;
 		public static Action<int> loadLevel;
 		public static Action quit;
 		public static Action<string> openURL;
