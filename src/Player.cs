@@ -327,11 +327,21 @@ public class Player : MonoBehaviour
 						
 						anim.SetTrigger(aliveHash);
 						
+						// Obstacles destroy themselves while clear_place is set; it is lowered shortly
+						// after, so the ones spawned later keep coming.
+						clear_place = true;
+						StartCoroutine(clear_delay());
+					}
+					
+	public virtual System.Collections.IEnumerator clear_delay()
+					{
+						yield return new WaitForSeconds(0.5f);
 						
-						
+						cleared();
 					}
 					
 	public virtual void cleared()
 					{
+						clear_place = false;
 					}
 }

@@ -35,9 +35,7 @@ public void OnCollisionEnter( Collision coll ) {
         AnimController.PlayJontAnimation();
         sound.hurtDirt();
         }
-        // && binds tighter than ||, so a danger_hill hit ignores isDead while an animal hit checks
-        // it.
-        if(coll.gameObject.tag == "danger_hill" && !jump_script.inAir ||coll.gameObject.tag == "animal" && !jump_script.inAir && !playerPref.isDead){
+        if((coll.gameObject.tag == "danger_hill" ||coll.gameObject.tag == "animal") && !jump_script.inAir && !playerPref.isDead){
         playerPref.body_position = transform.position.z;
         
         playerPref.death();
@@ -55,8 +53,7 @@ public void OnCollisionEnter( Collision coll ) {
         AnimController.peace();
         sound.hurtDirt();
         }
-        // Uses playerPref.dead rather than isDead, unlike the other hazard checks.
-        if(coll.gameObject.tag == "horse"  && !playerPref.dead){
+        if(coll.gameObject.tag == "horse"  && !playerPref.isDead){
         playerPref.body_position = transform.position.z;
        
         playerPref.death();

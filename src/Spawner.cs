@@ -1025,8 +1025,8 @@ public class Spawner : MonoBehaviour {
     public virtual void skin_select()
     {
         current_skin = shop_skin;
-        // The ownership key is written before the charge, and the equipped skin is saved while the
-        // balance is not; the balance is only saved in restart.
+        // The ownership key is written before the charge; the equipped skin and the balance are
+        // saved at once.
         PlayerPrefs.SetInt("skin", current_skin);
         int a = shop_skin;
         if (a == 2) PlayerPrefs.SetString("sk2_sold", "sk2");
@@ -1047,6 +1047,7 @@ public class Spawner : MonoBehaviour {
         if (player_collection == 0)
         {
             player_cash = player_cash - price;
+            PlayerPrefs.SetInt("balance", player_cash);
             shop_coin_text.text = player_cash.ToString();
         }
         sold();
