@@ -133,6 +133,7 @@ public class music : MonoBehaviour {
 		}
 	}
 	public virtual void save_volume() {
+		this.volume = this.volume_slider.value;
 		UnityEngine.PlayerPrefs.SetFloat("music", this.volume);
 	}
 }

@@ -15,6 +15,7 @@ public class sounds : MonoBehaviour {
 		if (UnityEngine.PlayerPrefs.HasKey("sounds"))
 			this.volume = UnityEngine.PlayerPrefs.GetFloat("sounds"); else this.volume = 1.0f;
 		this.volume_slider.value = this.volume;
+		base.GetComponent<AudioSource>().volume = this.volume;
 	}
 	public virtual void Update() {
 	}
