@@ -126,6 +126,7 @@ public class Game
 			.OrderBy(o => Distance(o.transform.position, at)).FirstOrDefault();
 		bool bare = target == null;
 		if (bare) target = new GameObject(tag) { tag = tag };
+		Engine.StartScripts();
 		said.Add("touched " + (bare ? "a bare " + tag : target.name + " at z " + target.transform.position.z.ToString("0.0")));
 		if (tag == "coin" || tag == "bonus") target.SendMessage("OnTriggerStay", scene.runnerCollider);
 		else scene.rig.SendMessage("OnCollisionEnter", new Collision(target));

@@ -23,14 +23,8 @@ namespace UnityEngine
 		// then coroutines and rigidbody motion.
 		public static void Step()
 		{
-			MonoBehaviour[] list = behaviours.ToArray();
-			foreach (MonoBehaviour b in list)
-				if (!b.destroyed && !b.started && b.gameObject.activeInHierarchy)
-				{
-					b.started = true;
-					Call(b, "Start", null);
-				}
-			foreach (MonoBehaviour b in list)
+			StartScripts();
+			foreach (MonoBehaviour b in behaviours.ToArray())
 				if (!b.destroyed && b.started && b.gameObject.activeInHierarchy) Call(b, "Update", null);
 			foreach (Routine r in routines.ToArray())
 			{
@@ -40,6 +34,18 @@ namespace UnityEngine
 			foreach (GameObject go in scene.ToArray())
 				if (go.activeInHierarchy && go.GetComponent<Rigidbody>() is Rigidbody body) body.Move();
 			Input.EndFrame();
+		}
+
+		// Start on every active script that has not had it; the engine does this before a frame's
+		// physics messages and updates.
+		public static void StartScripts()
+		{
+			foreach (MonoBehaviour b in behaviours.ToArray())
+				if (!b.destroyed && !b.started && b.gameObject.activeInHierarchy)
+				{
+					b.started = true;
+					Call(b, "Start", null);
+				}
 		}
 
 		// Takes an object and its children out of the scene: a prefab, kept for Instantiate.
