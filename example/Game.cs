@@ -9,7 +9,6 @@ public class Game
 {
 	public RunnerScene scene;
 	public bool quit;
-	public string url;
 	bool reload, grounded;
 	readonly List<string> said = new List<string>();
 
@@ -28,7 +27,7 @@ public class Game
 	{
 		Engine.loadLevel = level => reload = true;
 		Engine.quit = () => quit = true;
-		Engine.openURL = address => said.Add("opened: " + (url = address));
+		Engine.openURL = address => said.Add("opened: " + address);
 		Engine.Clear();
 		Time.timeScale = 1;
 		Load();

@@ -97,33 +97,17 @@ namespace UnityEngine
 			obj.destroyed = true;
 		}
 
-		internal static GameObject Copy(GameObject original, Transform parent, Dictionary<Object, Object> map)
+		internal static GameObject Copy(GameObject original, Transform parent)
 		{
 			var copy = new GameObject(original.name) { tag = original.tag, isStatic = original.isStatic };
 			copy.SetActive(original.activeSelf);
 			copy.transform.parent = parent;
 			copy.transform.localPosition = original.transform.localPosition;
 			copy.transform.localRotation = original.transform.localRotation;
-			map[original] = copy;
-			map[original.transform] = copy.transform;
 			foreach (Component c in original.components)
-				if (!(c is Transform))
-				{
-					var clone = (Component)c.Clone();
-					copy.Attach(clone);
-					map[c] = clone;
-				}
-			foreach (Transform child in original.transform.children) Copy(child.gameObject, copy.transform, map);
+				if (!(c is Transform)) copy.Attach((Component)c.Clone());
+			foreach (Transform child in original.transform.children) Copy(child.gameObject, copy.transform);
 			return copy;
-		}
-
-		// Field values of the copies that point into the original now point at the copies.
-		internal static void Remap(Dictionary<Object, Object> map)
-		{
-			foreach (Object copy in map.Values)
-				for (Type t = copy.GetType(); copy is Component && t != typeof(Component); t = t.BaseType)
-					foreach (FieldInfo f in t.GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly))
-						if (f.GetValue(copy) is Object value && map.TryGetValue(value, out Object mapped)) f.SetValue(copy, mapped);
 		}
 
 		sealed class Routine

@@ -25,9 +25,7 @@ namespace UnityEngine
 
 		public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
 		{
-			var map = new Dictionary<Object, Object>();
-			GameObject copy = Engine.Copy(original, null, map);
-			Engine.Remap(map);
+			GameObject copy = Engine.Copy(original, null);
 			copy.transform.position = position;
 			copy.transform.rotation = rotation;
 			copy.SetActive(true);
