@@ -771,8 +771,7 @@ public class Spawner : MonoBehaviour {
 
     public virtual void shop()
     {
-        // Only the ends are handled; for skins 2..7 both scroll buttons keep whatever interactable
-        // state they had before.
+        // The ends disable the scroll button that leads past them; skins 2..7 can scroll both ways.
         if (shop_skin == 1)
         {
             scroll1_button.interactable = false;
@@ -783,6 +782,11 @@ public class Spawner : MonoBehaviour {
         {
             scroll1_button.interactable = true;
             scroll_button.interactable = false;
+        }
+            else
+        {
+            scroll1_button.interactable = true;
+            scroll_button.interactable = true;
         }
 
         shop_select_button.gameObject.SetActive(true);
