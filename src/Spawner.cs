@@ -716,11 +716,12 @@ public class Spawner : MonoBehaviour {
 
     public virtual void scoreX2()
     {
-        // A second pickup within 10 seconds starts another coroutine; the first one to expire
-        // resets the multiplier to 1 while the later timer is still running.
+        // A second pickup within 10 seconds stops the running timer, so x2 lasts 10 seconds from
+        // the latest pickup.
         score_multi = 2;
         x_factor1_text.enabled = true;
-        StartCoroutine(scoreX2_1());
+        StopCoroutine("scoreX2_1");
+        StartCoroutine("scoreX2_1");
     }
 
     public virtual IEnumerator scoreX2_1()
@@ -802,7 +803,8 @@ public class Spawner : MonoBehaviour {
         shop_exit_button.gameObject.SetActive(true);
         shop_coin_text.text = player_cash.ToString();
         // sold must run before select_button_enabled because the button state reads
-        // player_collection.
+        // player_collection; skin_change sets the price of the skin shown.
+        skin_change();
         sold();
         select_button_enabled();
     }
@@ -835,8 +837,7 @@ public class Spawner : MonoBehaviour {
     {
         if (player_collection == 0)
         {
-            // price is only set by skin_change, so on opening the shop it still holds the value
-            // from the last skin viewed, or 0.
+            // price is set by skin_change, which shop and the scroll buttons call first.
             if (player_cash >= price) shop_select_button.interactable = true; else shop_select_button.interactable = false;
             price_text.enabled = true;
             price_coin_icon.enabled = true;
@@ -1119,8 +1120,11 @@ public class Spawner : MonoBehaviour {
 
     public virtual void clear()
     {
-        // This erases the record, the balance, the equipped skin and every purchased skin key.
+        // This erases the record, the balance, the equipped skin and every purchased skin key;
+        // the balance and record kept in memory are zeroed too, so restart can't save them back.
         PlayerPrefs.DeleteAll();
+        player_cash = 0;
+        record = 0;
     }
 
     public virtual void Main()

@@ -92,6 +92,9 @@ public class JobTests : Play
 		Do("touch coin");
 		Assert.Equal(2, Sp.coin_score);
 		Do("run 9.5");
+		Sp.bonus = 1;
+		Sp.SpawnCoin();
+		Do("touch bonus", "run 9.5");
 		Assert.True(Sp.x_factor1_text.enabled);
 		Do("run 0.5", "touch coin");
 		Assert.False(Sp.x_factor1_text.enabled);

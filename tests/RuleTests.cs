@@ -184,12 +184,14 @@ public class RuleTests : Play
 		PlayerPrefs.SetInt("skin", 2);
 		PlayerPrefs.SetString("sk2_sold", "sk2");
 		Relaunch();
-		Do("options", "clear");
-		Relaunch();
-		Assert.Equal("0", Sp.record_text.text);
+		Do("options", "clear", "back", "shop");
+		Assert.Equal("500", Sp.price_text.text);
+		Do("back", "start", "run 1", "touch coin", "touch death", "restart");
+		Assert.Equal(1, PlayerPrefs.GetInt("balance"));
+		Assert.InRange(PlayerPrefs.GetInt("record"), 1, 49);
 		Assert.Equal("skin1", Skin);
 		Do("shop", "next");
-		Assert.Equal("0", Sp.shop_coin_text.text);
+		Assert.Equal("1", Sp.shop_coin_text.text);
 		Assert.Equal("Buy", Sp.select_button_text.text);
 	}
 }

@@ -75,11 +75,13 @@ namespace UnityEngine
 			catch (TargetInvocationException e) { Console.Error.WriteLine($"{type.Name}.{name}: {e.InnerException}"); }
 		}
 
-		internal static void StartCoroutine(MonoBehaviour owner, IEnumerator body)
+		internal static void StartCoroutine(MonoBehaviour owner, IEnumerator body, string name = null)
 		{
-			var r = new Routine { owner = owner, body = body };
+			var r = new Routine { owner = owner, body = body, name = name };
 			if (r.Next()) routines.Add(r);
 		}
+
+		internal static void StopCoroutine(MonoBehaviour owner, string name) => routines.RemoveAll(r => r.owner == owner && r.name == name);
 
 		internal static void Remove(Object obj)
 		{
@@ -114,6 +116,7 @@ namespace UnityEngine
 		{
 			internal MonoBehaviour owner;
 			internal IEnumerator body;
+			internal string name;
 			internal double wait;
 
 			// Runs to the next yield; false once the routine is done.

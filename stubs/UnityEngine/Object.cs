@@ -64,6 +64,9 @@ namespace UnityEngine
 	{
 		internal bool started;
 		public void StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
+		// By name, so that StopCoroutine can find it again.
+		public void StartCoroutine(string methodName) => Engine.StartCoroutine(this, (IEnumerator)GetType().GetMethod(methodName).Invoke(this, null), methodName);
+		public void StopCoroutine(string methodName) => Engine.StopCoroutine(this, methodName);
 	}
 
 	public class GameObject : Object
