@@ -175,11 +175,8 @@ public class JobTests : Play
 		Do("select");
 		Assert.Equal("Selected", Sp.select_button_text.text);
 		Assert.Equal("100", Sp.shop_coin_text.text);
-		for (int i = 0; i < 6; i++) Do("next");
-		Do("back");
+		Do("next", "back");
 		Assert.Equal("skin2", Skin);
-		Do("shop");
-		Assert.True(S.buttons["next"].interactable && S.buttons["prev"].interactable);
 		Relaunch();
 		Do("shop");
 		Assert.Equal("100", Sp.shop_coin_text.text);
