@@ -14,8 +14,7 @@ public class coin : MonoBehaviour {
 	public sounds sound;
 	
 	public void OnCollisionEnter( Collision coll ) {
-	    	// A tag cannot equal both strings, so this branch never runs.
-	    	if( coll.gameObject.tag == "Hill"  && coll.gameObject.tag == "hill_top"){
+	    	if( coll.gameObject.tag == "Hill"  || coll.gameObject.tag == "hill_top"){
 	    	int l = 2;
 			transform.position = new Vector3(transform.position.x,l,transform.position.z);
 			trig = true;

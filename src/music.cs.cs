@@ -63,7 +63,8 @@ public class music : MonoBehaviour {
 		// Runs until the cave volume reaches the slider volume, then clears the lerp state for the
 		// next fade.
 		if (!(this.audio2Volume >= this.volume)) {
-			this.LerpTime();
+			// A finished fade follows a louder slider at once instead of fading in again from zero.
+			if (this.LerpProgress == 0 && this.audio2Volume > 0.01f) this.LerpProgress = 1; else this.LerpTime();
 			this.audio2Volume = (UnityEngine.Mathf.Lerp(0.0f, this.volume, this.LerpProgress));
 			base.GetComponent<AudioSource>().volume = this.audio2Volume;
 		} else if (!(this.audio2Volume < this.volume)) {
@@ -73,7 +74,8 @@ public class music : MonoBehaviour {
 	}
 	public virtual void fadeIn1() {
 		if (!(this.audio1Volume >= this.volume)) {
-			this.LerpTime();
+			// A finished fade follows a louder slider at once instead of fading in again from zero.
+			if (this.LerpProgress == 0 && this.audio1Volume > 0.01f) this.LerpProgress = 1; else this.LerpTime();
 			this.audio1Volume = (UnityEngine.Mathf.Lerp(0.0f, this.volume, this.LerpProgress));
 			base.GetComponent<AudioSource>().volume = this.audio1Volume;
 		} else if (!(this.audio1Volume < this.volume)) {
