@@ -55,8 +55,7 @@ public class JumpController : MonoBehaviour {
 	}
 	
 	public void swipe_down(){
-	var b = true;
 		// Diving is only possible mid-air and adds 6 downward.
-		if(inAir == b) vel = vel + (6 * Vector3.down); 
+		if(inAir) vel = vel + (6 * Vector3.down); 
 	}
 }

@@ -108,8 +108,6 @@ public void OnCollisionEnter( Collision coll ) {
 	
 	// Update is called once per frame
 	public void Update () {
-		// Compared against isDead below, so the block runs only while dead.
-		var death_b = true;
 		if (Time.timeScale > 0 ){
 		if( start_pressed == true && playerPref.isDead != true){
 		FrameStep = Time.deltaTime * 6  + speed1;
@@ -120,7 +118,7 @@ public void OnCollisionEnter( Collision coll ) {
              playerPref.animSpeed = playerPref.animSpeed + Time.deltaTime * 0.003f;
 			}
 		}
-		if( start_pressed == true && playerPref.isDead == death_b ){
+		if( start_pressed == true && playerPref.isDead ){
 			 // Decays by 0.1 per frame, not per second; from 2 it reaches zero in about 20 frames,
 			 // then the backward slide stops.
 			 if( dead_speed > 0 ){

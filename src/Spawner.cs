@@ -185,7 +185,6 @@ public class Spawner : MonoBehaviour {
     }
 
     public virtual void Update () {
-        bool z = true;
         // spawn_biom is never set back to true here, so the forest block is moved into place only
         // once per scene load.
         if (biom == 2 && spawn_biom && start_button_pressed  )
@@ -219,12 +218,12 @@ public class Spawner : MonoBehaviour {
 
         // Once the player has resurrected, the resurrect button stays hidden even after a second
         // death.
-        if (player.resurrected == z)
+        if (player.resurrected)
             resurrected_button.gameObject.SetActive(false);
 
             // This if/else chain runs every frame without the pause check, so the restart button
             // is re-shown while dead.
-            if (player.isDead && player.resurrected == z)
+            if (player.isDead && player.resurrected)
             restart_button.gameObject.SetActive(true);
         else
             if (player.isDead && !player.resurrected)

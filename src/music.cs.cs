@@ -26,7 +26,6 @@ public class music : MonoBehaviour {
 		this.audio1Volume = this.volume;
 	}
 	public virtual void Update() {
-		bool isTrue = true;
 		this.volume = this.volume_slider.value;
 		// Fades pause while timeScale is zero, so the pause menu freezes the cross-fade.
 		if (!(UnityEngine.Time.timeScale <= (0)))
@@ -48,7 +47,7 @@ public class music : MonoBehaviour {
 			} else if (this.spawner.biom == 1 && this.spawner.start_button_pressed) {
 				this.fadeOut1();
 				if (!(this.audio2Volume > 0.01f)) {
-					if (this.track2Playing == isTrue) {
+					if (this.track2Playing) {
 						this.track2Playing = false;
 						base.GetComponent<AudioSource>().clip = this.track1;
 						base.GetComponent<AudioSource>().Play();
@@ -121,13 +120,12 @@ public class music : MonoBehaviour {
 	/// Toggles between pause and resume, saving the volume each time.
 	/// </summary>
 	public virtual void pause() {
-		bool isTrue = true;
 		if (!this.paused) {
 			base.GetComponent<AudioSource>().volume = this.volume;
 			base.GetComponent<AudioSource>().Pause();
 			this.paused = true;
 			UnityEngine.PlayerPrefs.SetFloat("music", this.volume);
-		} else if (this.paused == isTrue) {
+		} else if (this.paused) {
 			base.GetComponent<AudioSource>().volume = this.volume;
 			base.GetComponent<AudioSource>().Play();
 			this.paused = false;
