@@ -639,10 +639,9 @@ public class Spawner : MonoBehaviour {
     public virtual void SpawnCoin()
     {
         int spos = 0;
-        int c = coin_pos;
-        if (c == 1) spos = -2;
-        else if (c == 2) spos = 0;
-        else if (c == 3) spos = 2;
+        if (coin_pos == 1) spos = -2;
+        else if (coin_pos == 2) spos = 0;
+        else if (coin_pos == 3) spos = 2;
         // Coins are placed in absolute z, not relative to the spawner: each call moves 5 units
         // further, so the nth coin sits at 7.5 + 5n.
         Vector3 position = new Vector3(spos, 1.2f, 7.5f + coin_mnog);
@@ -890,14 +889,13 @@ public class Spawner : MonoBehaviour {
 
     public virtual void skin_change()
     {
-        int a = shop_skin;
-        if (a == 1)
+        if (shop_skin == 1)
         {
             skin_material.SetTexture("_MainTex", skin_tex1);
             v_mask.gameObject.SetActive(false);
         }
         else
-        if (a == 2)
+        if (shop_skin == 2)
         {
             skin_material.SetTexture("_MainTex", skin_tex2);
             v_mask.gameObject.SetActive(false);
@@ -906,7 +904,7 @@ public class Spawner : MonoBehaviour {
             price = 500;
         }
         else
-        if (a == 3)
+        if (shop_skin == 3)
         {
             skin_material.SetTexture("_MainTex", skin_tex3);
             v_mask.gameObject.SetActive(false);
@@ -914,7 +912,7 @@ public class Spawner : MonoBehaviour {
         }
 
         else
-        if (a == 4)
+        if (shop_skin == 4)
         {
             skin_material.SetTexture("_MainTex", skin_tex4);
             v_mask.gameObject.SetActive(false);
@@ -922,28 +920,28 @@ public class Spawner : MonoBehaviour {
         }
 
         else
-        if (a == 5)
+        if (shop_skin == 5)
         {
             skin_material.SetTexture("_MainTex", skin_tex5);
             v_mask.gameObject.SetActive(false);
             price = 3000;
         }
         else
-        if (a == 6)
+        if (shop_skin == 6)
         {
             skin_material.SetTexture("_MainTex", skin_tex6);
             v_mask.gameObject.SetActive(false);
             price = 4000;
         }
         else
-        if (a == 7)
+        if (shop_skin == 7)
         {
             skin_material.SetTexture("_MainTex", skin_tex7);
             v_mask.gameObject.SetActive(false);
             price = 5000;
         }
         else
-        if (a == 8)
+        if (shop_skin == 8)
         {
             skin_material.SetTexture("_MainTex", skin_tex8);
             // Only skin 8 shows v_mask; every other skin hides it.
@@ -955,52 +953,51 @@ public class Spawner : MonoBehaviour {
 
     public virtual void current_skin_change()
     {
-        int a = current_skin;
-        if (a == 1)
+        if (current_skin == 1)
         {
             skin_material.SetTexture("_MainTex", skin_tex1);
             v_mask.gameObject.SetActive(false);
         }
         else
-        if (a == 2)
+        if (current_skin == 2)
         {
             skin_material.SetTexture("_MainTex", skin_tex2);
             v_mask.gameObject.SetActive(false);
         }
         else
-        if (a == 3)
+        if (current_skin == 3)
         {
             skin_material.SetTexture("_MainTex", skin_tex3);
             v_mask.gameObject.SetActive(false);
         }
 
         else
-        if (a == 4)
+        if (current_skin == 4)
         {
             skin_material.SetTexture("_MainTex", skin_tex4);
             v_mask.gameObject.SetActive(false);
         }
 
         else
-        if (a == 5)
+        if (current_skin == 5)
         {
             skin_material.SetTexture("_MainTex", skin_tex5);
             v_mask.gameObject.SetActive(false);
         }
         else
-        if (a == 6)
+        if (current_skin == 6)
         {
             skin_material.SetTexture("_MainTex", skin_tex6);
             v_mask.gameObject.SetActive(false);
         }
         else
-        if (a == 7)
+        if (current_skin == 7)
         {
             skin_material.SetTexture("_MainTex", skin_tex7);
             v_mask.gameObject.SetActive(false);
         }
         else
-        if (a == 8)
+        if (current_skin == 8)
         {
             skin_material.SetTexture("_MainTex", skin_tex8);
             v_mask.gameObject.SetActive(true);
@@ -1032,20 +1029,19 @@ public class Spawner : MonoBehaviour {
         // The ownership key is written before the charge; the equipped skin and the balance are
         // saved at once.
         PlayerPrefs.SetInt("skin", current_skin);
-        int a = shop_skin;
-        if (a == 2) PlayerPrefs.SetString("sk2_sold", "sk2");
+        if (shop_skin == 2) PlayerPrefs.SetString("sk2_sold", "sk2");
         else 
-        if (a == 3) PlayerPrefs.SetString("sk3_sold", "sk3");
+        if (shop_skin == 3) PlayerPrefs.SetString("sk3_sold", "sk3");
         else
-        if (a == 4) PlayerPrefs.SetString("sk4_sold", "sk4");
+        if (shop_skin == 4) PlayerPrefs.SetString("sk4_sold", "sk4");
         else
-        if (a == 5) PlayerPrefs.SetString("sk5_sold", "sk5");
+        if (shop_skin == 5) PlayerPrefs.SetString("sk5_sold", "sk5");
         else
-        if (a == 6) PlayerPrefs.SetString("sk6_sold", "sk6");
+        if (shop_skin == 6) PlayerPrefs.SetString("sk6_sold", "sk6");
         else
-        if (a == 7) PlayerPrefs.SetString("sk7_sold", "sk7");
+        if (shop_skin == 7) PlayerPrefs.SetString("sk7_sold", "sk7");
         else
-        if (a == 8) PlayerPrefs.SetString("sk8_sold", "sk8");
+        if (shop_skin == 8) PlayerPrefs.SetString("sk8_sold", "sk8");
         // player_collection still holds the state from before this purchase, so the charge happens
         // once; sold() below then flips it to owned.
         if (player_collection == 0)

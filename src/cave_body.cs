@@ -26,28 +26,27 @@ public class cave_body : MonoBehaviour {
 		// CaveRoll 1 to 6 selects the next segment; rolls 1 and 6 give the same one, and any other
 		// value spawns nothing and leaves canSpawn set.
 		if(distance <= 40 && canSpawn && playerPref.biom == 2){
-			var cr = main_cave.CaveRoll;
-			if(cr == 1){
+			if(main_cave.CaveRoll == 1){
 			playerPref.cave_body_spawn();
 			canSpawn = false;
 				} 
-			else if(cr == 2){
+			else if(main_cave.CaveRoll == 2){
 			playerPref.cave_body1_spawn();
 			canSpawn = false;
 				} 
-			else if(cr == 3){
+			else if(main_cave.CaveRoll == 3){
 			playerPref.cave_body2_spawn();
 			canSpawn = false;
 				}
-				else if(cr == 4){
+				else if(main_cave.CaveRoll == 4){
 			playerPref.cave_body3_spawn();
 			canSpawn = false;
 				} 
-			else if(cr == 5){
+			else if(main_cave.CaveRoll == 5){
 			playerPref.cave_body4_spawn();
 			canSpawn = false;
 				} 
-			else if(cr == 6){
+			else if(main_cave.CaveRoll == 6){
 			playerPref.cave_body_spawn();
 			canSpawn = false;
 				}

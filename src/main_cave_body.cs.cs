@@ -25,23 +25,22 @@ public class main_cave_body : MonoBehaviour {
 		// The next cave body is requested 40 units before the player reaches this one, and only in
 		// the cave biome (2).
 		if (this.distance <= 40 && this.canSpawn && this.playerPref.biom == 2) {
-			int tempVar = this.CaveRoll;
-			if (tempVar == 1) {
+			if (this.CaveRoll == 1) {
 				this.playerPref.cave_body_spawn();
 				this.canSpawn = false;
-			} else if (tempVar == 2) {
+			} else if (this.CaveRoll == 2) {
 				this.playerPref.cave_body1_spawn();
 				this.canSpawn = false;
-			} else if (tempVar == 3) {
+			} else if (this.CaveRoll == 3) {
 				this.playerPref.cave_body2_spawn();
 				this.canSpawn = false;
-			} else if (tempVar == 4) {
+			} else if (this.CaveRoll == 4) {
 				this.playerPref.cave_body3_spawn();
 				this.canSpawn = false;
-			} else if (tempVar == 5) {
+			} else if (this.CaveRoll == 5) {
 				this.playerPref.cave_body4_spawn();
 				this.canSpawn = false;
-			} else if (tempVar == 6) {
+			} else if (this.CaveRoll == 6) {
 				this.playerPref.cave_body_spawn();
 				this.canSpawn = false;
 			}

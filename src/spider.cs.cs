@@ -33,20 +33,19 @@ public class spider : MonoBehaviour {
 		}
 		// played keeps the clip from restarting each frame while the spider is in range.
 		if (this.autodestr.distance < 5 && !this.played) {
-			int tempVar = this.sound_rand;
-			if (tempVar == 1) {
+			if (this.sound_rand == 1) {
 				base.GetComponent<AudioSource>().clip = this.spider1;
 				base.GetComponent<AudioSource>().Play();
 				this.played = true;
-			} else if (tempVar == 2) {
+			} else if (this.sound_rand == 2) {
 				base.GetComponent<AudioSource>().clip = this.spider2;
 				base.GetComponent<AudioSource>().Play();
 				this.played = true;
-			} else if (tempVar == 3) {
+			} else if (this.sound_rand == 3) {
 				base.GetComponent<AudioSource>().clip = this.spider3;
 				base.GetComponent<AudioSource>().Play();
 				this.played = true;
-			} else if (tempVar == 4) {
+			} else if (this.sound_rand == 4) {
 				base.GetComponent<AudioSource>().clip = this.spider4;
 				base.GetComponent<AudioSource>().Play();
 				this.played = true;

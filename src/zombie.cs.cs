@@ -29,16 +29,15 @@ public class zombie : MonoBehaviour {
 			base.GetComponent<AudioSource>().volume = this.volume;
 		}
 		if (this.autodestr.distance < 15 && !this.played) {
-			int tempVar = this.sound_rand;
-			if (tempVar == 1) {
+			if (this.sound_rand == 1) {
 				base.GetComponent<AudioSource>().clip = this.zom1;
 				base.GetComponent<AudioSource>().Play();
 				this.played = true;
-			} else if (tempVar == 2) {
+			} else if (this.sound_rand == 2) {
 				base.GetComponent<AudioSource>().clip = this.zom2;
 				base.GetComponent<AudioSource>().Play();
 				this.played = true;
-			} else if (tempVar == 3) {
+			} else if (this.sound_rand == 3) {
 				base.GetComponent<AudioSource>().clip = this.zom3;
 				base.GetComponent<AudioSource>().Play();
 				this.played = true;
