@@ -118,7 +118,7 @@ public class Player : MonoBehaviour
 			
 		// Нужно ли выполнить разворот. Без этой функции, если игрок при нахождении во время разворота персонажа, 
 		//пытается его немедленно развернуть в другую сторону - расчеты летят в тартарары.
-		if(transform.transform.localPosition.x != targetX && isReversing == true && distanceToTarget < 1.2f)
+		if(transform.localPosition.x != targetX && isReversing == true && distanceToTarget < 1.2f)
 		{
 			correct_rot = transform.localRotation;
 			rot_n = Quaternion.Euler(270, 0, 0);

@@ -15,8 +15,7 @@ public class bonus : MonoBehaviour {
 	
 	public void OnCollisionEnter( Collision coll ) {
 	    	if( coll.gameObject.tag == "Hill"  || coll.gameObject.tag == "hill_top"){
-	    	int l = 2;
-			transform.position = new Vector3(transform.position.x,l,transform.position.z);
+			transform.position = new Vector3(transform.position.x,2,transform.position.z);
 			trig = true;
 	    }
 	}
@@ -43,8 +42,7 @@ public class bonus : MonoBehaviour {
 		    }
 		if( coll.gameObject.tag == "lava" || coll.gameObject.tag == "animal" ){
 			// Lifts the pickup above lava or an animal so it stays reachable.
-			float l = 2.2f;
-			gameObject.transform.position = new Vector3(gameObject.transform.position.x,l,gameObject.transform.position.z);
+			gameObject.transform.position = new Vector3(gameObject.transform.position.x,2.2f,gameObject.transform.position.z);
 			}
 		if( coll.gameObject.tag == "Player" ){
 		   sound.pickUp();

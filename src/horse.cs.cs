@@ -9,12 +9,9 @@ public class horse : MonoBehaviour {
 	}
 	public virtual void Update() {
 		// Speed holds this frame's step, not a rate: at 60 fps it is about 0.083.
-		this.Speed = ((UnityEngine.Time.deltaTime) * 5);
-		float z = base.transform.position.z - this.Speed;
+		this.Speed = UnityEngine.Time.deltaTime * 5;
 		UnityEngine.Vector3 pos = base.transform.position;
-		float z0 = z;
-		pos.z = z0;
-		UnityEngine.Vector3 pos1 = pos;
-		base.transform.position = pos1;
+		pos.z -= this.Speed;
+		base.transform.position = pos;
 	}
 }

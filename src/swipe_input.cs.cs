@@ -18,12 +18,7 @@ public class swipe_input : MonoBehaviour {
 	}
 	public virtual void Update() {
 		// Every touch shares FirstPoint and LastPoint, so a second finger restarts the gesture.
-		int i = 0;
-		UnityEngine.Touch touch = new UnityEngine.Touch();
-		UnityEngine.Touch[] touches = UnityEngine.Input.touches;
-		for (int count = touches.Length;
-			i < count; i++) {
-			touch = touches[i];
+		foreach (UnityEngine.Touch touch in UnityEngine.Input.touches) {
 			if (touch.phase == UnityEngine.TouchPhase.Began) {
 				this.FirstPoint = touch.position;
 				this.LastPoint = touch.position;

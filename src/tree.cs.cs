@@ -15,12 +15,9 @@ public class tree : MonoBehaviour {
 		if (coll.tag == "Hill") {
 			this.Falling = true;
 			// Each physics step the tree overlaps a Hill it is pushed 7 units further along z.
-			float z = base.transform.position.z + 7;
 			UnityEngine.Vector3 pos = base.transform.position;
-			float z0 = z;
-			pos.z = z0;
-			UnityEngine.Vector3 pos1 = pos;
-			base.transform.position = pos1;
+			pos.z += 7;
+			base.transform.position = pos;
 		}
 	}
 	public virtual void Start() {
