@@ -3,8 +3,6 @@ using UnityEngine;
 [System.Serializable]
 public class horse : MonoBehaviour {
 	public float Speed;
-	public horse() {
-	}
 	public virtual void Start() {
 	}
 	public virtual void Update() {

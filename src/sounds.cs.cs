@@ -9,8 +9,6 @@ public class sounds : MonoBehaviour {
 	public AudioClip expl;
 	public float volume;
 	public UnityEngine.UI.Slider volume_slider;
-	public sounds() {
-	}
 	public virtual void Start() {
 		if (UnityEngine.PlayerPrefs.HasKey("sounds"))
 			this.volume = UnityEngine.PlayerPrefs.GetFloat("sounds"); else this.volume = 1.0f;

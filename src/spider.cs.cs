@@ -11,8 +11,6 @@ public class spider : MonoBehaviour {
 	public bool played;
 	public UnityEngine.UI.Slider volume_slider;
 	public float volume;
-	public spider() {
-	}
 	public virtual void Start() {
 		this.autodestr = ((AutoDestr)base.GetComponent(typeof(AutoDestr)));
 		// The float range cast to int gives 1 to 4, and rarely 5 when Range returns exactly 5.0; 5

@@ -5,8 +5,6 @@ public class stone_hill : MonoBehaviour {
 	public CaveAtmosphere cave_script;
 	public int distance;
 	public Spawner spawner;
-	public stone_hill() {
-	}
 	public virtual void Start() {
 		this.cave_script = ((CaveAtmosphere)UnityEngine.Object.FindObjectOfType(typeof(CaveAtmosphere)));
 		this.spawner = ((Spawner)UnityEngine.Object.FindObjectOfType(typeof(Spawner)));

@@ -5,8 +5,6 @@ public class tree : MonoBehaviour {
 	public bool Falling;
 	public CaveAtmosphere cave_script;
 	public int distance;
-	public tree() {
-	}
 	public virtual void OnCollisionStay(UnityEngine.Collision coll) {
 		if (coll.gameObject.tag == "stone")
 			UnityEngine.Object.Destroy(base.gameObject);

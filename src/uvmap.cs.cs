@@ -2,8 +2,6 @@ using UnityEngine;
 
 [System.Serializable]
 public class uvmap : MonoBehaviour {
-	public uvmap() {
-	}
 	public virtual void Start() {
 		UnityEngine.MeshFilter meshFilter = ((UnityEngine.MeshFilter)this.GetComponent(typeof(UnityEngine.MeshFilter)));
 		// The mesh must have at least 24 UVs, which fits a cube with 4 vertices per face.

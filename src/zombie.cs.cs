@@ -10,8 +10,6 @@ public class zombie : MonoBehaviour {
 	public bool played;
 	public UnityEngine.UI.Slider volume_slider;
 	public float volume;
-	public zombie() {
-	}
 	public virtual void Start() {
 		this.autodestr = ((AutoDestr)base.GetComponent(typeof(AutoDestr)));
 		// The float range cast to int gives 1 to 3, and rarely 4 when Range returns exactly 4.0; 4
