@@ -35,19 +35,19 @@ public class CaveAtmosphere : MonoBehaviour {
 		RenderSettings.fogColor = new Color32( (byte)FogRed, (byte)FogGreen, (byte)FogBlue, 255 );
 		// Each tween parameter runs from 0 to 1 once and stops; speed scales with the player's
 		// animation speed, so faster runs fade sooner.
-		if(distance <= 38 && !(tParam >= 1.0f)) ApplyFogIn();
-		if(distance <= 50 && !(tParam1 >= 1.0f)){
+		if(distance <= 38 && tParam < 1.0f) ApplyFogIn();
+		if(distance <= 50 && tParam1 < 1.0f){
 		tParam1 += Time.deltaTime * 0.25f * playerModel.animSpeed;
         blend = Mathf.Lerp(0.0f,1.0f,tParam1);
         }
         // Exit effects start only after the player is 30 units past this object and only in biom
         // 1.
-        if(distance <= -30 && !(t_Param >= 1.0f) && playerPref.biom == 1) ApplyFogOut();
-		if(distance <= -40 && !(t_Param1 >= 1.0f) && playerPref.biom == 1){
+        if(distance <= -30 && t_Param < 1.0f && playerPref.biom == 1) ApplyFogOut();
+		if(distance <= -40 && t_Param1 < 1.0f && playerPref.biom == 1){
 		t_Param1 += Time.deltaTime * 0.3f * playerModel.animSpeed;
         blend = Mathf.Lerp(1.0f,0.0f,t_Param1);
         }
-        if(distance <= -30 && !(t_Param2 >= 1.0f) && playerPref.biom == 1){
+        if(distance <= -30 && t_Param2 < 1.0f && playerPref.biom == 1){
 		t_Param2 += Time.deltaTime * 0.2f * playerModel.animSpeed;
         SunLight.intensity = Mathf.Lerp(0.2f,0.8f,t_Param2);
         RenderSettings.ambientIntensity = Mathf.Lerp(0.3f,1.2f,t_Param2);
@@ -55,7 +55,7 @@ public class CaveAtmosphere : MonoBehaviour {
         
         // Entering: light drops from 0.8 to 0.2 and ambient from 1.2 to 0.3 over about 2 seconds
         // at animSpeed 1.
-        if(distance <= 11 && !(tParam2 >= 1.0f)){
+        if(distance <= 11 && tParam2 < 1.0f){
 		tParam2 += Time.deltaTime * 0.5f * playerModel.animSpeed;
         SunLight.intensity = Mathf.Lerp(0.8f,0.2f,tParam2);
         RenderSettings.ambientIntensity = Mathf.Lerp(1.2f,0.3f,tParam2);

@@ -28,12 +28,12 @@ public class music : MonoBehaviour {
 	public virtual void Update() {
 		this.volume = this.volume_slider.value;
 		// Fades pause while timeScale is zero, so the pause menu freezes the cross-fade.
-		if (!(UnityEngine.Time.timeScale <= (0)))
+		if (UnityEngine.Time.timeScale > 0)
 			if (this.spawner.biom == 2 && this.spawner.start_button_pressed) {
 				this.fadeOut();
 				// The cave track is swapped in only after the forest track has faded to near
 				// silence; both tracks share one source.
-				if (!(this.audio1Volume > 0.01f)) {
+				if (this.audio1Volume <= 0.01f) {
 					if (!this.track2Playing) {
 						this.track2Playing = true;
 						base.GetComponent<AudioSource>().clip = this.track2;
@@ -46,7 +46,7 @@ public class music : MonoBehaviour {
 				}
 			} else if (this.spawner.biom == 1 && this.spawner.start_button_pressed) {
 				this.fadeOut1();
-				if (!(this.audio2Volume > 0.01f)) {
+				if (this.audio2Volume <= 0.01f) {
 					if (this.track2Playing) {
 						this.track2Playing = false;
 						base.GetComponent<AudioSource>().clip = this.track1;
@@ -61,36 +61,36 @@ public class music : MonoBehaviour {
 	public virtual void fadeIn() {
 		// Runs until the cave volume reaches the slider volume, then clears the lerp state for the
 		// next fade.
-		if (!(this.audio2Volume >= this.volume)) {
+		if (this.audio2Volume < this.volume) {
 			// A finished fade follows a louder slider at once instead of fading in again from zero.
 			if (this.LerpProgress == 0 && this.audio2Volume > 0.01f) this.LerpProgress = 1; else this.LerpTime();
 			this.audio2Volume = (UnityEngine.Mathf.Lerp(0.0f, this.volume, this.LerpProgress));
 			base.GetComponent<AudioSource>().volume = this.audio2Volume;
-		} else if (!(this.audio2Volume < this.volume)) {
+		} else if (this.audio2Volume >= this.volume) {
 			this.currentLerpTime = 0;
 			this.LerpProgress = 0;
 		}
 	}
 	public virtual void fadeIn1() {
-		if (!(this.audio1Volume >= this.volume)) {
+		if (this.audio1Volume < this.volume) {
 			// A finished fade follows a louder slider at once instead of fading in again from zero.
 			if (this.LerpProgress == 0 && this.audio1Volume > 0.01f) this.LerpProgress = 1; else this.LerpTime();
 			this.audio1Volume = (UnityEngine.Mathf.Lerp(0.0f, this.volume, this.LerpProgress));
 			base.GetComponent<AudioSource>().volume = this.audio1Volume;
-		} else if (!(this.audio1Volume < this.volume)) {
+		} else if (this.audio1Volume >= this.volume) {
 			this.currentLerpTime = 0;
 			this.LerpProgress = 0;
 		}
 	}
 	public virtual void fadeOut() {
-		if (!(this.audio1Volume <= 0.01f)) {
+		if (this.audio1Volume > 0.01f) {
 			this.LerpTime();
 			this.audio1Volume = (UnityEngine.Mathf.Lerp(this.volume, 0.0f, this.LerpProgress));
 			base.GetComponent<AudioSource>().volume = this.audio1Volume;
 		}
 	}
 	public virtual void fadeOut1() {
-		if (!(this.audio2Volume <= 0.01f)) {
+		if (this.audio2Volume > 0.01f) {
 			this.LerpTime();
 			this.audio2Volume = (UnityEngine.Mathf.Lerp(this.volume, 0.0f, this.LerpProgress));
 			base.GetComponent<AudioSource>().volume = this.audio2Volume;
@@ -101,7 +101,7 @@ public class music : MonoBehaviour {
 		// s. Integer division truncates if FrameStep is an int.
 		this.lerpTime = 3 / (this.SpeedCamera.FrameStep + 1);
 		this.currentLerpTime += UnityEngine.Time.deltaTime;
-		if (!(this.currentLerpTime <= this.lerpTime))
+		if (this.currentLerpTime > this.lerpTime)
 			this.currentLerpTime = this.lerpTime;
 		this.LerpProgress = this.currentLerpTime / this.lerpTime;
 		// Smootherstep (6t^5-15t^4+10t^3) eases the fade in and out; t=0.5 gives 0.5.
